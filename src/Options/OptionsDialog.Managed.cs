@@ -1,0 +1,69 @@
+using System.Windows.Forms;
+
+using LORREVEX;
+using LORREVEX.Options;
+
+namespace LORREVEX.Options
+{
+	public class BramerioOptionsDialog : LORREVEX.Framework.Options.OptionsDialog
+	{
+		private System.ComponentModel.IContainer components;
+
+		private PowerSupplyOptionsControlBase	powerSupplyOptionsControlBase;
+		private PowerSupplyOptionsControl		[]powerSupplyOptionsControls;
+
+		protected override void Dispose(bool	disposing)
+		{
+			// InitializeComponent never assigns components, so it stays null here.
+			if (disposing && components != null)
+			{
+				components.Dispose();
+			}
+			base.Dispose(disposing);
+		}
+		private void InitializeComponent()
+		{
+			this.SuspendLayout();
+			// 
+			// BramerioOptionsDialog
+			// 
+			this.AutoScaleDimensions = new System.Drawing.SizeF(6F, 13F);
+			this.ClientSize = new System.Drawing.Size(620, 325);
+			this.Name = "BramerioOptionsDialog";
+			this.StartPosition = System.Windows.Forms.FormStartPosition.CenterParent;
+			this.ResumeLayout(false);
+		}
+		public BramerioOptionsDialog
+			(LORREVEX.Framework.Forms.MainForm	mainForm,
+			string							defaultFileName
+			) : base(mainForm, defaultFileName)
+		{
+			InitializeComponent();
+		}
+		public override void InitializeDialog()
+		{
+			try
+			{
+				// Room for ten per-supply pages, one per PowerSupplyOptions entry.
+				powerSupplyOptionsControls = new PowerSupplyOptionsControl[10];
+				powerSupplyOptionsControlBase = new PowerSupplyOptionsControlBase();
+
+				// Added before the loop so the general page comes ahead of the per-supply pages.
+				AddOptionsControl(this.powerSupplyOptionsControlBase);
+
+				for (int index = 0; index < ((BramerioOptionsData)(object)OptionsData).PowerSupplyOptions.Count; index++)
+				{
+					powerSupplyOptionsControls[index] = new PowerSupplyOptionsControl();
+					// InstanceNumber stays zero-based while the label is one-based: index 0 shows
+					// as "Power supply 1".
+					powerSupplyOptionsControls[index].InstanceNumber = index;
+					powerSupplyOptionsControls[index].InstanceName = "Power supply " + (index + 1);
+					AddOptionsControl(this.powerSupplyOptionsControls[index]);
+				}
+			}
+			catch
+			{
+			}
+		}
+	}
+}
