@@ -66,6 +66,9 @@ namespace LORREVEX
         {
             Application.EnableVisualStyles();
             Application.SetCompatibleTextRenderingDefault(false);
+            // An error that a card's handler lets through, such as an unparsable calibration
+            // reading, is shown, and the program goes on.
+            Application.ThreadException += (sender, e) => MessageBox.Show(e.Exception.Message);
             Application.Run(new Bramerio(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, OptionsFileName)));
         }
 

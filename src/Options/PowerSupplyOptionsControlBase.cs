@@ -107,6 +107,7 @@ namespace LORREVEX.Options
             this.Controls.Add(this.languageComboBox);
             this.Name = "PowerSupplyOptionsControlBase";
             this.Size = new System.Drawing.Size(320, 105);
+            this.Text = "General";
             this.ResumeLayout(false);
             this.PerformLayout();
         }
