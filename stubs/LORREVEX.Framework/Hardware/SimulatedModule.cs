@@ -312,9 +312,10 @@ namespace LORREVEX.Framework.Hardware
                 case AdcAddress:
                     // The signed code, high byte first, then the configuration with RDY clear.
                     if (index == 0)
+                    {
                         adcCode = Convert();
-                    if (index == 0)
                         return (byte)(adcCode >> 8);
+                    }
                     if (index == 1)
                         return (byte)adcCode;
                     return (byte)(adcConfiguration & 0x7F);
