@@ -98,7 +98,7 @@ namespace LORREVEX
             menuStrip.Items.Add(optionsMenuItem);
             Controls.Add(menuStrip);
             MainMenuStrip = menuStrip;
-            ClientSize = new Size(660, 560);
+            ClientSize = new Size(660, 640);
             Text = "Bramerio";
         }
     }

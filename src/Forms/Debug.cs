@@ -113,6 +113,11 @@ namespace LORREVEX.Forms
 
         private void Disconnect()
         {
+            if (this.t1 != null)
+            {
+                this.t1.Stop();
+            }
+
             if (this.port != null)
             {
                 // The supply is switched off before Close, while the port can still send.

@@ -55,8 +55,8 @@ namespace Bramerio.Tests
                 TestProgram.Click(debug, "startWatchdogButton");
                 Timer watchdog = TestProgram.Field<Timer>(debug, "t1");
                 Assert.True(watchdog.Enabled);
-                watchdog.Stop();
                 TestProgram.Click(debug, "disconnectButton");
+                Assert.False(watchdog.Enabled);
                 Assert.Null(TestProgram.Field<FtdiHardware>(debug, "port"));
                 Assert.Equal(" ", Test(debug, "10", "2"));
             }
