@@ -46,7 +46,7 @@ namespace LORREVEX.Forms
         {
             this.lorrevexListBox.Items.Clear();
             // This counter is shared with the input calibration, so starting either sequence
-            // resets the other's progress.
+            // ends the other one: its Continue button is disabled and its Start button enabled.
             measurementCount = 0; 
             this.lorrevexListBox.Items.Add("Ausgangskalibration gestartet");
             this.lorrevexListBox.Items.Add("");
@@ -58,6 +58,8 @@ namespace LORREVEX.Forms
             this.lorrevexListBox.Items.Add("");
             lorrevexStartOutputCalButton.Enabled = false;
             lorrevexContinueOutputCalButton.Enabled = true;
+            lorrevexStartInputCalButton.Enabled = true;
+            lorrevexContinueInputCalButton.Enabled = false;
             onOffpictureBoxOutCal.Image = Properties.Resources.green_off_16;
         }
         #endregion
@@ -82,10 +84,11 @@ namespace LORREVEX.Forms
                 }
                 catch (Exception exception)
                 {
-                    // A failure here is only logged. The instructions still appear and the counter
-                    // still advances.
+                    // A failure here is logged and thrown on, before the instructions appear and
+                    // before the counter advances, so the next click repeats this step.
                     Logger.Log(this.GetType().ToString(), LogLevel.Error, exception);
                     Logger.Log(this.GetType().ToString(), LogLevel.Debug, exception.StackTrace);
+                    throw;
                 }
                 this.lorrevexListBox.Items.Add("2. Bitte die Spannungen an Ureg und Ireg messen");
                 this.lorrevexListBox.Items.Add("und in die Textfelder eintragen. Bitte betätigen");
@@ -133,6 +136,8 @@ namespace LORREVEX.Forms
                 this.lorrevexListBox.Items.Add("");
                 this.lorrevexListBox.Items.Add("4. Kalibrierwerte werden ermittelt ...");
                 this.lorrevexListBox.Items.Add("");
+                // Enabled before the writes, so a failed write or read-back check can be restarted.
+                lorrevexStartOutputCalButton.Enabled = true;
                 // Two-point fit so that gain * reading + offset hits aimValue at both points.
                 // Readings 1.02 and 4.06 V give gain = -3 / -3.04 = 0.98684 and offset = (4.08 -
                 // 4.06) / -3.04 = -0.00658, which maps 1.02 to 1.000 and 4.06 to 4.000. Equal
@@ -218,6 +223,8 @@ namespace LORREVEX.Forms
             this.lorrevexListBox.Items.Add("");
             lorrevexStartInputCalButton.Enabled = false;
             lorrevexContinueInputCalButton.Enabled = true;
+            lorrevexStartOutputCalButton.Enabled = true;
+            lorrevexContinueOutputCalButton.Enabled = false;
             onOffPictureBoxInCal.Image = Properties.Resources.green_off_16;
         }
         #endregion
@@ -283,6 +290,7 @@ namespace LORREVEX.Forms
                 this.lorrevexListBox.Items.Add("");
                 this.lorrevexListBox.Items.Add("4. Kalibrierwerte werden ermittelt ...");
                 this.lorrevexListBox.Items.Add("");
+                lorrevexStartInputCalButton.Enabled = true;
                 // Same two-point fit as the output side, applied to the averaged readings. Index 0
                 // must hold the 1 V point and index 1 the 4 V point to match aimValue.
                 gainUmon = (aimValue[0] - aimValue[1]) / (uMonStab[0] - uMonStab[1]);

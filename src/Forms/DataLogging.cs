@@ -86,21 +86,21 @@ namespace LORREVEX.Forms
                 new ZoomRanges() { Maximum = selectedCurrent, Minimum=0.0, Name ="0.."+selectedCurrent+" V/A" }
             };
             indexMax = 2000;
-            if (dataLoggingTimeSpan > 0.5)
+            if (dataLoggingTimeSpan > 0.5 && dataLoggingTimeSpan <= 1.0)
             {
-                // Devide 12 hours by 1500 points gives 28.8 s
+                // Devide 1 hour by 1500 points gives 2.4 s
                 distance = 6;
-                // For example, a span of 12 gives 18000 slots, filled at one sample per 6 SetData
+                // For example, a span of 1 gives 1500 slots, filled at one sample per 6 SetData
                 // calls.
                 indexMax = (int)(1500 * dataLoggingTimeSpan);
             }
-            else if (dataLoggingTimeSpan > 1.0)
+            else if (dataLoggingTimeSpan > 1.0 && dataLoggingTimeSpan <= 6.0)
             {
                 // Devide 6 hours by 2000 points gives 10.8 s
                 distance = 27; // Gives approx. 10 s
                 indexMax = (int)(2000 * (dataLoggingTimeSpan / 6.0));
             }
-            else if (dataLoggingTimeSpan > 6.0)
+            else if (dataLoggingTimeSpan > 6.0 && dataLoggingTimeSpan <= 12.0)
             {
                 distance = 54;
                 indexMax = (int)(2000 * (dataLoggingTimeSpan / 12.0));
@@ -113,7 +113,7 @@ namespace LORREVEX.Forms
             else
             {
                 // For a span of 0.5 or less, every call is kept. A span of 0.5 gives 4500 slots,
-                // 0.25 gives 2250, and 0 gives an empty buffer.
+                // 0.25 gives 2250, and 0 gives an empty buffer, in which SetData keeps nothing.
                 distance = 1;
                 indexMax = (int)(4500 * (dataLoggingTimeSpan / 0.5));
             }
@@ -142,7 +142,7 @@ namespace LORREVEX.Forms
         /// <param name="inputCurrent">Set actual current value.</param>
         public void SetData(double inputVoltage, double aimVoltage, double inputCurrent)
         {
-            if (isOn)
+            if (isOn && indexMax > 0)
             {
                 // This keeps one sample in every distance calls. The counter starts at 0, so the
                 // first sample is stored on call distance+1. With distance 6 that is calls 7, 13,
@@ -199,7 +199,7 @@ namespace LORREVEX.Forms
         {
             isOn = true;
             // The time axis is scaled to the buffer length times the decimation. For example,
-            // distance 1 and 4500 slots give 1800, and distance 6 and 18000 slots give 43200.
+            // distance 1 and 4500 slots give 1800, and distance 54 and 2000 slots give 43200.
             double xUpperBound = distance * indexMax * 0.4;
             this.dataDisplay.TimeScaleMaximum = xUpperBound;
             this.dataDisplay.TimeViewMaximum = xUpperBound;

@@ -705,6 +705,16 @@ namespace LORREVEX.Forms
 
         private void startWatchdogButton_Click(object sender, EventArgs e)
         {
+            // Needs a port; otherwise the click does nothing. A watchdog already running is
+            // stopped before the new one starts.
+            if (this.port == null)
+            {
+                return;
+            }
+            if (this.t1 != null)
+            {
+                this.t1.Stop();
+            }
             this.t1 = new Timer();
             // The timer ticks every 40 ms, using the 0x28 constant as milliseconds.
             this.t1.Interval = I2CStartStopRepeat;

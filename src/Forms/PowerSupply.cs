@@ -570,7 +570,15 @@ namespace LORREVEX.Forms
     {
       if (port != null)
       {
-        SetPowerSupply(0, 0);
+        // A failed DAC write is logged, so the timers are still stopped and the port closed.
+        try
+        {
+          SetPowerSupply(0, 0);
+        }
+        catch (Exception exception)
+        {
+          Logger.Log(GetType().ToString(), LogLevel.Exception, exception);
+        }
         watchdogTimer.Stop();
         GetPowerSupplyTimer.Stop();
         Led(false);
@@ -1596,7 +1604,7 @@ namespace LORREVEX.Forms
     }
 
     /// <summary>
-    /// Only SerialNumber is answered, and it reads from the port.
+    /// Only SerialNumber is answered, and it reads from the port; without a port value stays "".
     /// </summary>
     public override int GetValue(string name, out string value, bool query, bool stored)
     {
@@ -1613,7 +1621,7 @@ namespace LORREVEX.Forms
             {
                 case (MeasurementValues.SerialNumber):
                     count++;
-                    if (query == false)
+                    if ((query == false) && (port != null))
                         value = port.GetSerialNumber();
                     break;
             }

@@ -61,8 +61,10 @@ namespace LORREVEX.Options
 					AddOptionsControl(this.powerSupplyOptionsControls[index]);
 				}
 			}
-			catch
+			catch (System.Exception exception)
 			{
+				// A page that can't be made is reported; the pages made before it are shown.
+				MessageBox.Show(exception.Message);
 			}
 		}
 	}

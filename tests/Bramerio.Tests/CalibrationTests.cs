@@ -69,6 +69,23 @@ namespace Bramerio.Tests
         }
 
         [Fact]
+        public void FailureAtTheFirstOutputStepIsShownAndTheStepRepeats()
+        {
+            using (TestProgram program = TestProgram.Start(options =>
+                options.Element("PowerSupplyDeviceOptions").Elements().First().Element("CurrentLimit").Value = "0.5"))
+            {
+                program.StartedSupply();
+                Calibration calibration = program.Card<Calibration>();
+                TestProgram.Click(calibration, "lorrevexStartOutputCalButton");
+
+                Assert.Throws<ArgumentOutOfRangeException>(() => TestProgram.Click(calibration, "lorrevexContinueOutputCalButton"));
+                Assert.DoesNotContain("2. Bitte die Spannungen an Ureg und Ireg messen", Lines(calibration));
+                Assert.Throws<ArgumentOutOfRangeException>(() => ContinueOutput(calibration, "1.02", "0.98"));
+                Assert.DoesNotContain("Ureg = 1.02 V", Lines(calibration));
+            }
+        }
+
+        [Fact]
         public void InputCalibrationAtTwoLevelsStoresAndVerifiesTheCoefficients()
         {
             using (TestProgram program = TestProgram.Start())

@@ -85,7 +85,7 @@ namespace Bramerio.Tests
         }
 
         [Theory]
-        [InlineData(12, 18000, 6)]
+        [InlineData(12, 2000, 54)]
         [InlineData(0.25, 2250, 1)]
         public void TimeSpanSetsTheBufferLengthAndKeepsOneSampleInDistanceCalls(double span, int slots, int distance)
         {
@@ -100,6 +100,18 @@ namespace Bramerio.Tests
             double[] voltages = Stream(dataLogging, "UmonDataLogging");
             Assert.Equal(slots, voltages.Length);
             Assert.Equal(new double[] { distance + 1, 2 * distance + 1, 0 }, voltages.Take(3));
+        }
+
+        [Fact]
+        public void ZeroTimeSpanKeepsNothing()
+        {
+            DataLogging dataLogging = NewDataLogging(0);
+            dataLogging.SetEvent("DataLoggingOn", false, false);
+            dataLogging.SetData(1, 1, 1);
+            dataLogging.SetData(2, 2, 2);
+
+            Assert.Empty(Stream(dataLogging, "UmonDataLogging"));
+            Assert.Equal(0, dataLogging.GetReportData().Tables[0].Rows.Count);
         }
 
         [Fact]

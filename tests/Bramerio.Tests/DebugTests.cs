@@ -48,6 +48,8 @@ namespace Bramerio.Tests
             using (TestProgram program = TestProgram.Start())
             {
                 Debug debug = program.Card<Debug>();
+                TestProgram.Click(debug, "startWatchdogButton");
+                Assert.Null(TestProgram.Field<Timer>(debug, "t1"));
                 TestProgram.Click(debug, "connectButton");
                 Test(debug, "ten", "2");
                 Assert.Contains("FormatException", program.Log);

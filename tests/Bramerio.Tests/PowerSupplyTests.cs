@@ -104,7 +104,8 @@ namespace Bramerio.Tests
         [Fact]
         public void RemoteCallsAnswerAsTheirCodeSays()
         {
-            using (TestProgram program = TestProgram.Start())
+            using (TestProgram program = TestProgram.Start(options =>
+                options.Element("PowerSupplyDeviceOptions").Elements().ElementAt(1).Element("Active").Value = "false"))
             {
                 PowerSupply powerSupply = program.StartedSupply();
                 Assert.Equal(1, powerSupply.SetValue("Ureg", "15", false, false));
@@ -127,6 +128,8 @@ namespace Bramerio.Tests
                 Assert.Equal(1, powerSupply.GetValue("SerialNumber", out serialNumber, false, false));
                 Assert.Equal("PS0001", serialNumber);
                 Assert.Equal(0, powerSupply.GetValue("Umon", out serialNumber, false, false));
+                Assert.Equal(1, program.Card<PowerSupply>(1).GetValue("SerialNumber", out serialNumber, false, false));
+                Assert.Equal("", serialNumber);
 
                 Assert.Equal(1, powerSupply.SetEvent("PowerOff", false, false));
                 TestProgram.Poll(powerSupply);
