@@ -578,6 +578,7 @@ namespace LORREVEX.Forms
         catch (Exception exception)
         {
           Logger.Log(GetType().ToString(), LogLevel.Exception, exception);
+          Logger.Log(GetType().ToString(), LogLevel.Debug, exception.StackTrace);
         }
         watchdogTimer.Stop();
         GetPowerSupplyTimer.Stop();
