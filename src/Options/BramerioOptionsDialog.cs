@@ -1,8 +1,5 @@
 using System.Windows.Forms;
 
-using LORREVEX;
-using LORREVEX.Options;
-
 namespace LORREVEX.Options
 {
 	public class BramerioOptionsDialog : LORREVEX.Framework.Options.OptionsDialog
@@ -44,14 +41,14 @@ namespace LORREVEX.Options
 		{
 			try
 			{
-				// Room for ten per-supply pages, one per PowerSupplyOptions entry.
-				powerSupplyOptionsControls = new PowerSupplyOptionsControl[10];
+				// Room for a page per PowerSupplyOptions entry.
+				powerSupplyOptionsControls = new PowerSupplyOptionsControl[PowerSupplyOptions.MaxCount];
 				powerSupplyOptionsControlBase = new PowerSupplyOptionsControlBase();
 
 				// Added before the loop so the general page comes ahead of the per-supply pages.
 				AddOptionsControl(this.powerSupplyOptionsControlBase);
 
-				for (int index = 0; index < ((BramerioOptionsData)(object)OptionsData).PowerSupplyOptions.Count; index++)
+				for (int index = 0; index < ((BramerioOptionsData)OptionsData).PowerSupplyOptions.Count; index++)
 				{
 					powerSupplyOptionsControls[index] = new PowerSupplyOptionsControl();
 					// InstanceNumber stays zero-based while the label is one-based: index 0 shows
