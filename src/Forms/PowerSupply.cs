@@ -166,8 +166,8 @@ namespace LORREVEX.Forms
 
     private readonly double maxVoltageScale;
     private readonly double maxCurrentScale;
-    private double currentScaleTickCount;
-    private double voltageScaleTickCount;
+    private double currentScaleEnd;
+    private double voltageScaleEnd;
     private decimal uReg;
     private decimal iReg;
     private readonly bool initFinished = false;
@@ -244,50 +244,50 @@ namespace LORREVEX.Forms
       maxVoltageScale = selectedVoltage;
       // The scale end is the next power of two at or above selectedVoltage, so 30 gives 32.
       // Exactly 0 gives 0.
-      voltageScaleTickCount = Math.Pow(2, Math.Ceiling(Math.Log(maxVoltageScale, 2)));
+      voltageScaleEnd = Math.Pow(2, Math.Ceiling(Math.Log(maxVoltageScale, 2)));
 
-      CurrentVoltageAnalogMeter.SetValue(0, voltageScaleTickCount, 0, "V", "0.0", "0.0", 8, "0.000");
+      CurrentVoltageAnalogMeter.SetValue(0, voltageScaleEnd, 0, "V", "0.0", "0.0", 8, "0.000");
       CurrentVoltageAnalogMeter.SetCaption(rm.GetString("strVoltage"));
 
       // Scale ends from 4 to 256 give 16 ticks; 512 gives 32 and 2 gives 8.
       int voltageScaleTicks;
-      if (voltageScaleTickCount < 8)
-        voltageScaleTicks = (int)(voltageScaleTickCount * 4);
-      else if (voltageScaleTickCount < 16)
-        voltageScaleTicks = (int)(voltageScaleTickCount * 2);
-      else if (voltageScaleTickCount < 32)
-        voltageScaleTicks = (int)(voltageScaleTickCount);
-      else if (voltageScaleTickCount < 64)
-        voltageScaleTicks = (int)(voltageScaleTickCount / 2);
-      else if (voltageScaleTickCount < 128)
-        voltageScaleTicks = (int)(voltageScaleTickCount / 4);
-      else if (voltageScaleTickCount < 256)
-        voltageScaleTicks = (int)(voltageScaleTickCount / 8);
+      if (voltageScaleEnd < 8)
+        voltageScaleTicks = (int)(voltageScaleEnd * 4);
+      else if (voltageScaleEnd < 16)
+        voltageScaleTicks = (int)(voltageScaleEnd * 2);
+      else if (voltageScaleEnd < 32)
+        voltageScaleTicks = (int)(voltageScaleEnd);
+      else if (voltageScaleEnd < 64)
+        voltageScaleTicks = (int)(voltageScaleEnd / 2);
+      else if (voltageScaleEnd < 128)
+        voltageScaleTicks = (int)(voltageScaleEnd / 4);
+      else if (voltageScaleEnd < 256)
+        voltageScaleTicks = (int)(voltageScaleEnd / 8);
       else
-        voltageScaleTicks = (int)(voltageScaleTickCount / 16);
+        voltageScaleTicks = (int)(voltageScaleEnd / 16);
 
       CurrentVoltageAnalogMeter.SetScaleTicks(voltageScaleTicks);
 
       maxCurrentScale = selectedCurrent;
-      currentScaleTickCount = Math.Pow(2, Math.Ceiling(Math.Log(maxCurrentScale, 2)));
+      currentScaleEnd = Math.Pow(2, Math.Ceiling(Math.Log(maxCurrentScale, 2)));
 
-      CurrentCurrentAnalogMeter.SetValue(0, currentScaleTickCount, 0, "A", "0.0", "0.0", 8, "0.000");
+      CurrentCurrentAnalogMeter.SetValue(0, currentScaleEnd, 0, "A", "0.0", "0.0", 8, "0.000");
       CurrentCurrentAnalogMeter.SetCaption(rm.GetString("strCurrent"));
 
       // Same table as for voltage, except ends of 128 and above are divided by 8.
       int currentScaleTicks;
-      if (currentScaleTickCount < 8)
-        currentScaleTicks = (int)(currentScaleTickCount * 4);
-      else if (currentScaleTickCount < 16)
-        currentScaleTicks = (int)(currentScaleTickCount * 2);
-      else if (currentScaleTickCount < 32)
-        currentScaleTicks = (int)(currentScaleTickCount);
-      else if (currentScaleTickCount < 64)
-        currentScaleTicks = (int)(currentScaleTickCount / 2);
-      else if (currentScaleTickCount < 128)
-        currentScaleTicks = (int)(currentScaleTickCount / 4);
+      if (currentScaleEnd < 8)
+        currentScaleTicks = (int)(currentScaleEnd * 4);
+      else if (currentScaleEnd < 16)
+        currentScaleTicks = (int)(currentScaleEnd * 2);
+      else if (currentScaleEnd < 32)
+        currentScaleTicks = (int)(currentScaleEnd);
+      else if (currentScaleEnd < 64)
+        currentScaleTicks = (int)(currentScaleEnd / 2);
+      else if (currentScaleEnd < 128)
+        currentScaleTicks = (int)(currentScaleEnd / 4);
       else
-        currentScaleTicks = (int)(currentScaleTickCount / 8);
+        currentScaleTicks = (int)(currentScaleEnd / 8);
 
       CurrentCurrentAnalogMeter.SetScaleTicks(currentScaleTicks);
 
@@ -591,27 +591,16 @@ namespace LORREVEX.Forms
 
     private void Led(bool ac3On)
     {
-      // Uses its own buffer, so I2C bytes pending in _sendBuffer are not sent with it.
-      var sendBuffer = new List<byte>();
-
-      bool led = false;
-
-      if (ac3On)
-      {
-        led = true;
-      }
-
       // Bit 3 is always made an output. True clears it and false sets it.
       acDirection |= 0x08;
 
-      if (!led)
+      if (!ac3On)
         acValue |= 0x08;
       else
         acValue &= 0xF7;
 
-      sendBuffer.AddRange(new[] { (byte)0x82, acValue, acDirection });
-
-      port.Send(sendBuffer.ToArray(), 0);
+      // Sent on its own, so I2C bytes pending in _sendBuffer are not sent with it.
+      port.Send(new[] { (byte)0x82, acValue, acDirection }, 0);
     }
 
     /// <summary>
@@ -620,8 +609,6 @@ namespace LORREVEX.Forms
     /// </summary>
     private void SetAcBus(bool ac0On, bool ac1On, bool ac2On)
     {
-      var sendBuffer = new List<byte>();
-
       acDirection &= 0xFE;
       acDirection |= 0x02;
       acDirection |= 0x04;
@@ -641,9 +628,7 @@ namespace LORREVEX.Forms
       else
         acValue &= 0xFB;
 
-      sendBuffer.AddRange(new[] { (byte)0x82, acValue, acDirection });
-
-      port.Send(sendBuffer.ToArray(), 0);
+      port.Send(new[] { (byte)0x82, acValue, acDirection }, 0);
     }
 
     /// <summary>
@@ -689,9 +674,7 @@ namespace LORREVEX.Forms
           // voltageFactor 6, so 15 V with gain 1 and offset 0 becomes 2.5, which is DAC code 1025.
           double voltageRaw = uRegGain * (voltage / voltageFactor) + uRegOffset;
           if (voltageRaw < 0) voltageRaw = 0;
-          bool result1 = SetDac(0, voltageRaw);
-
-          if (result1 == false)
+          if (!SetDac(0, voltageRaw))
           {
             // PowerOff(false) switches the output off without writing the DACs again, so it does
             // not re-enter this method.
@@ -702,9 +685,7 @@ namespace LORREVEX.Forms
 
           // Negative results are clamped to 0 in WriteDac.
           double currentRaw = iRegGain * (current / currentFactor) + iRegOffset;
-          bool result2 = SetDac(1, currentRaw);
-
-          if (result2 == false)
+          if (!SetDac(1, currentRaw))
           {
             PowerOff(false);
             watchdogTimer.Stop();
@@ -738,9 +719,9 @@ namespace LORREVEX.Forms
           // Order is measured voltage, voltage setpoint, measured current.
           DataLogging.SetData(MeasuredVoltage, (double)UReg, MeasuredCurrent);
 
-          CurrentVoltageAnalogMeter.SetValue(MeasuredVoltage, voltageScaleTickCount, 0,
+          CurrentVoltageAnalogMeter.SetValue(MeasuredVoltage, voltageScaleEnd, 0,
             "V", "0.0", "0.0", 8, "0.000");
-          CurrentCurrentAnalogMeter.SetValue(MeasuredCurrent, currentScaleTickCount, 0,
+          CurrentCurrentAnalogMeter.SetValue(MeasuredCurrent, currentScaleEnd, 0,
             "A", "0.0", "0.0", 8, "0.000");
 
         }
@@ -754,17 +735,15 @@ namespace LORREVEX.Forms
     /// </summary>
     public bool EepromCheckWriteEnd(byte b)
     {
-      int ticks;
       bool value;
-      ticks = Environment.TickCount;
+      int ticks = Environment.TickCount;
       do
       {
         I2CStart();
         I2CWriteByteManualReadAck(b);
         I2CStop();
         byte[] arr = I2CExecute(1);
-        int val = GetValueFromDigits(arr, 0, 1);
-        value = (val == 0 ? true : false);
+        value = GetValueFromDigits(arr, 0, 1) == 0;
       }
       while (!value && (Environment.TickCount - ticks < 5000));
 
@@ -818,21 +797,17 @@ namespace LORREVEX.Forms
 
       for (int i = 0; i < 8; i++)
       {
-        Int32 num = GetValueFromDigits(result, i * 8, 8);
-        // num never exceeds 255 because only 8 samples are combined.
-        val[i] = Convert.ToByte(num);
+        // Never above 255 because only 8 samples are combined.
+        val[i] = Convert.ToByte(GetValueFromDigits(result, i * 8, 8));
       }
 
-      double value = BitConverter.ToDouble(val, 0);
-
-      return value;
+      return BitConverter.ToDouble(val, 0);
     }
 
     public double GetEepromValue(byte writeAddress)
     {
       WriteAddressEeprom(writeAddress);
-      double value = ReadEeprom();
-      return value;
+      return ReadEeprom();
     }
 
     /// <summary>
@@ -842,8 +817,6 @@ namespace LORREVEX.Forms
     /// </summary>
     private bool SetDac(int channel, double value)
     {
-      bool result = true;
-
       var valueRaw = WriteDac(channel, value);
 
       I2CGeneralCallSoftwareUpdate();
@@ -865,9 +838,7 @@ namespace LORREVEX.Forms
           break;
       }
 
-      if (valueReadback != (int)valueRaw) result = false;
-
-      return result;
+      return valueReadback == (int)valueRaw;
     }
 
     private double WriteDac(int channel, double value)
@@ -900,7 +871,7 @@ namespace LORREVEX.Forms
       byte ch1 = (byte)(temp / 256);
 
       I2CWriteByteManual((byte)(0x90 | ch1), false);
-      I2CWriteByteManual((byte)ch0, false);
+      I2CWriteByteManual(ch0, false);
       I2CStop();
 
       I2CExecute(0);
@@ -979,9 +950,7 @@ namespace LORREVEX.Forms
       if (sign == -1) val = 32768 - val;
 
       // Example: a positive val of 1000 gives 1000 × 4.9 × 0.001 / 0.998472 ≈ 4.9075.
-      double value = (sign * val) * 4.9 * 0.001 / 0.998472;
-
-      return value;
+      return (sign * val) * 4.9 * 0.001 / 0.998472;
     }
 
     /// <summary>
@@ -1052,8 +1021,7 @@ namespace LORREVEX.Forms
       _sendBuffer.Add(0x87);
       port.Send(_sendBuffer.ToArray(), 0);
       _sendBuffer.Clear();
-      byte[] result = port.Receive(responseLength, true, 0);
-      return result;
+      return port.Receive(responseLength, true, 0);
     }
 
     /// <summary>
