@@ -117,7 +117,7 @@ namespace LORREVEX.Forms
             | LORREVEX.Framework.Options.UserLevel.Development) 
             | LORREVEX.Framework.Options.UserLevel.User)));
             this.lorrevexStartOutputCalButton.UseVisualStyleBackColor = true;
-            this.lorrevexStartOutputCalButton.Click += new System.EventHandler(this.lorrevexStartCalibrationButton_Click);
+            this.lorrevexStartOutputCalButton.Click += new System.EventHandler(this.lorrevexStartOutputCalButton_Click);
             // 
             // label2
             // 
@@ -173,7 +173,7 @@ namespace LORREVEX.Forms
             | LORREVEX.Framework.Options.UserLevel.Development) 
             | LORREVEX.Framework.Options.UserLevel.User)));
             this.lorrevexContinueOutputCalButton.UseVisualStyleBackColor = true;
-            this.lorrevexContinueOutputCalButton.Click += new System.EventHandler(this.lorrevexContinueButton_Click);
+            this.lorrevexContinueOutputCalButton.Click += new System.EventHandler(this.lorrevexContinueOutputCalButton_Click);
             // 
             // lorrevexListBox
             // 
@@ -420,9 +420,9 @@ namespace LORREVEX.Forms
             ((System.ComponentModel.ISupportInitialize)(this.onOffPictureBoxInCal)).EndInit();
             this.groupBox3.ResumeLayout(false);
             this.ResumeLayout(false);
+        }
 
         #endregion
-        }
 
         #region Private
 
@@ -430,7 +430,7 @@ namespace LORREVEX.Forms
         #region Private Constant
        
         private const int stabCount = 5;
-        private readonly double[] aimValue = new double[] {1, 4};
+        private readonly double[] aimValue = new double[] {LowerVoltage, UpperVoltage};
         private const double UpperVoltage = 4.0;
         private const double LowerVoltage = 1.0;
         #endregion

@@ -41,8 +41,8 @@ namespace LORREVEX.Forms
         #region Events
 
 
-        #region lorrevexStartCalibrationButton_Click
-        private void lorrevexStartCalibrationButton_Click(object sender, EventArgs e)
+        #region lorrevexStartOutputCalButton_Click
+        private void lorrevexStartOutputCalButton_Click(object sender, EventArgs e)
         {
             this.lorrevexListBox.Items.Clear();
             // This counter is shared with the input calibration, so starting either sequence
@@ -64,8 +64,8 @@ namespace LORREVEX.Forms
         }
         #endregion
 
-        #region lorrevexContinueButton_Click
-        private void lorrevexContinueButton_Click(object sender, EventArgs e)
+        #region lorrevexContinueOutputCalButton_Click
+        private void lorrevexContinueOutputCalButton_Click(object sender, EventArgs e)
         {
 
 
@@ -242,27 +242,27 @@ namespace LORREVEX.Forms
                     iMon[measurementCount, i] = powerSupplyControl.MeasuredCurrent;
                     Thread.Sleep(400);
                 }
-                Double sum = 0.0;
-                Double min = 0.0;
+                Double voltageSum = 0.0;
+                Double currentSum = 0.0;
 
                 for (int i = 0; i < stabCount; i++)
                 {
-                    sum = sum + uMon[measurementCount, i];
-                    min = min + iMon[measurementCount, i];
+                    voltageSum = voltageSum + uMon[measurementCount, i];
+                    currentSum = currentSum + iMon[measurementCount, i];
 
                 }
 
-                uMonStab[measurementCount] = sum / stabCount;
-                iMonStab[measurementCount] = min / stabCount;
+                uMonStab[measurementCount] = voltageSum / stabCount;
+                iMonStab[measurementCount] = currentSum / stabCount;
                 // The text boxes show a fresh single reading, not the average computed above.
-                lorrevexUmonTextBox.Text = powerSupplyControl.MeasuredVoltage.ToString("0.000"); ;
-                lorrevexImonTextBox.Text = powerSupplyControl.MeasuredCurrent.ToString("0.000"); ;
+                lorrevexUmonTextBox.Text = powerSupplyControl.MeasuredVoltage.ToString("0.000");
+                lorrevexImonTextBox.Text = powerSupplyControl.MeasuredCurrent.ToString("0.000");
                 this.lorrevexListBox.Items.Add("Umon = " + uMonStab[measurementCount].ToString("0.000") + " V");
-                this.lorrevexListBox.Items.Add("Imon = " + iMonStab[measurementCount].ToString("0.000") + " V"); ;
+                this.lorrevexListBox.Items.Add("Imon = " + iMonStab[measurementCount].ToString("0.000") + " V");
                 this.lorrevexListBox.Items.Add("");
                 this.lorrevexListBox.Items.Add("2. Bitte schließen Sie eine Spannungsversorgung von");
                 this.lorrevexListBox.Items.Add("U = 4 VDC an Umon und Imon an. Bestätigen Sie dieses");
-                this.lorrevexListBox.Items.Add("mit der 'Weiter'-Taste."); ;
+                this.lorrevexListBox.Items.Add("mit der 'Weiter'-Taste.");
                 this.lorrevexListBox.Items.Add("");
             }
             if (measurementCount == 1)
@@ -273,20 +273,20 @@ namespace LORREVEX.Forms
                     iMon[measurementCount, i] = powerSupplyControl.MeasuredCurrent;
                     Thread.Sleep(400);
                 }
-                Double sum = 0.0;
-                Double diff = 0.0;
+                Double voltageSum = 0.0;
+                Double currentSum = 0.0;
                 for (int i = 0; i < stabCount; i++)
                 { 
-                    sum = sum + uMon[measurementCount, i];
-                    diff = diff + iMon[measurementCount, i];
+                    voltageSum = voltageSum + uMon[measurementCount, i];
+                    currentSum = currentSum + iMon[measurementCount, i];
                  
                 }
-                uMonStab[measurementCount] = sum / stabCount;
-                iMonStab[measurementCount] = diff / stabCount;
+                uMonStab[measurementCount] = voltageSum / stabCount;
+                iMonStab[measurementCount] = currentSum / stabCount;
                 lorrevexUmonTextBox.Text = powerSupplyControl.MeasuredVoltage.ToString("0.000") ;
                 lorrevexImonTextBox.Text = powerSupplyControl.MeasuredCurrent.ToString("0.000") ;
                 this.lorrevexListBox.Items.Add("Umon = " + uMonStab[measurementCount].ToString("0.000") + " V");
-                this.lorrevexListBox.Items.Add("Imon = " + iMonStab[measurementCount].ToString("0.000") + " V"); ;
+                this.lorrevexListBox.Items.Add("Imon = " + iMonStab[measurementCount].ToString("0.000") + " V");
                 this.lorrevexListBox.Items.Add("");
                 this.lorrevexListBox.Items.Add("4. Kalibrierwerte werden ermittelt ...");
                 this.lorrevexListBox.Items.Add("");
