@@ -27,7 +27,6 @@ namespace LORREVEX.Forms
         /// voltage and 2 is current, matching the DataNames order.
         /// </summary>
         private double[,] data;
-        private double[][] dataJagged;
         private DateTime[] measureTime;
         private int indexMax;
         /// <summary>
@@ -88,7 +87,7 @@ namespace LORREVEX.Forms
             indexMax = 2000;
             if (dataLoggingTimeSpan > 0.5 && dataLoggingTimeSpan <= 1.0)
             {
-                // Devide 1 hour by 1500 points gives 2.4 s
+                // Divide 1 hour by 1500 points gives 2.4 s
                 distance = 6;
                 // For example, a span of 1 gives 1500 slots, filled at one sample per 6 SetData
                 // calls.
@@ -96,7 +95,7 @@ namespace LORREVEX.Forms
             }
             else if (dataLoggingTimeSpan > 1.0 && dataLoggingTimeSpan <= 6.0)
             {
-                // Devide 6 hours by 2000 points gives 10.8 s
+                // Divide 6 hours by 2000 points gives 10.8 s
                 distance = 27; // Gives approx. 10 s
                 indexMax = (int)(2000 * (dataLoggingTimeSpan / 6.0));
             }
@@ -128,10 +127,9 @@ namespace LORREVEX.Forms
                 measureTime[index] = DateTime.Now;
             }
             // set the data property to the managed property:
-            LORREVEX.Framework.Visualization.BigDouble bd = new BigDouble(data);
             // GetReportData reads the Offset set on this wrapper as the position of the oldest
             // slot.
-            dataDisplay.Data = bd;
+            dataDisplay.Data = new BigDouble(data);
         }
         #region own methods:
         /// <summary>
