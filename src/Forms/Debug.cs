@@ -26,7 +26,7 @@ namespace LORREVEX.Forms
         private const int I2CStartStopRepeat = 0x28;
         private const uint ClockDivisor = 2500;
 
-        private Timer t1;
+        private Timer watchdogTimer;
         private System.ComponentModel.IContainer components;
         private Timer autoOpenTimer;
         private LORREVEXButton connectButton;
@@ -82,14 +82,14 @@ namespace LORREVEX.Forms
             }
             try
             {
-                var various = this.powerSupplyOptions.Ident.Trim();
+                var ident = this.powerSupplyOptions.Ident.Trim();
                 // A blank Ident is replaced by this pattern string before it is passed to
                 // FtdiHardware.
-                if(various == string.Empty)
+                if(ident == string.Empty)
                 {
-                    various = "[.*]";
+                    ident = "[.*]";
                 }
-                this.port = new LORREVEX.Framework.Hardware.FtdiHardware(various, (byte)1, 0x4000);
+                this.port = new LORREVEX.Framework.Hardware.FtdiHardware(ident, 1, 0x4000);
                 this.port.Open();
             }
             catch
@@ -113,9 +113,9 @@ namespace LORREVEX.Forms
 
         private void Disconnect()
         {
-            if (this.t1 != null)
+            if (this.watchdogTimer != null)
             {
-                this.t1.Stop();
+                this.watchdogTimer.Stop();
             }
 
             if (this.port != null)
@@ -189,35 +189,32 @@ namespace LORREVEX.Forms
 
         private void LedTest()
         {
-            List<byte> sendBuffer = new List<byte>();
-
             // led 1
-            bool led1r1_0 = false;
-            bool led1r1_1 = false;
-            bool led1r1_2 = false;
-            bool led1r1_3 = true;
-            bool led1r2_0 = false;
-            bool led1r2_1 = false;
-            bool led1r2_2 = false;
-            bool led1r2_3 = false;
+            bool ac0Output = false;
+            bool ac1Output = false;
+            bool ac2Output = false;
+            bool ac3Output = true;
+            bool ac0High = false;
+            bool ac1High = false;
+            bool ac2High = false;
+            bool ac3High = false;
 
-            byte data = 0;
-            byte data1 = 0;
+            byte direction = 0;
+            byte value = 0;
 
-            if (led1r1_0) data |= 1;
-            if (led1r1_1) data |= 2;
-            if (led1r1_2) data |= 4;
-            if (led1r1_3) data |= 8;
+            if (ac0Output) direction |= 1;
+            if (ac1Output) direction |= 2;
+            if (ac2Output) direction |= 4;
+            if (ac3Output) direction |= 8;
 
-            if (led1r2_0) data1 |= 1;
-            if (led1r2_1) data1 |= 2;
-            if (led1r2_2) data1 |= 4;
-            if (led1r2_3) data1 |= 8;
+            if (ac0High) value |= 1;
+            if (ac1High) value |= 2;
+            if (ac2High) value |= 4;
+            if (ac3High) value |= 8;
             
             // Value 0x00 with direction 0x08 makes AC3 the only high-byte output and drives it
             // low.
-            sendBuffer.AddRange(new byte[] { 0x82, data1, data });
-            port.Send(sendBuffer.ToArray());
+            port.Send(new byte[] { 0x82, value, direction });
         }
 
         private void I2CTest()
@@ -251,25 +248,25 @@ namespace LORREVEX.Forms
             }
             // Counts are 819.2 per unit of input and are clamped to the 12-bit range 0..4095. An
             // input of 5.0 would give 4096 and is clamped.
-            var v1 = 819.2;
-            double v1r = (value * v1);
-            if (v1r > 4095.0)
+            var countsPerUnit = 819.2;
+            double counts = (value * countsPerUnit);
+            if (counts > 4095.0)
             {
-                v1r = 4095.0;
+                counts = 4095.0;
             }
-            if (v1r < 0.0)
+            if (counts < 0.0)
             {
-                v1r = 0.0;
+                counts = 0.0;
             }
             // Example: a value of 1.0 gives 819.2 counts. The low byte is 819.2 % 256 = 51.2,
             // truncated to 51 (0x33), and the high part is 819 / 256 = 3, so 0x83 and then 0x33
             // are sent. After the clamp the high part is at most 15, so OR-ing it with 0x80 gives
             // at most 0x8F.
-            var v0 = (byte)(v1r % 256);
-            var v1i = (int)v1r;
-            var v2 = (byte)(v1i / 256);
-            I2CWriteByteManual((byte)(0x80 | v2), false);
-            I2CWriteByteManual(v0, false);
+            var lowByte = (byte)(counts % 256);
+            var truncatedCounts = (int)counts;
+            var highPart = (byte)(truncatedCounts / 256);
+            I2CWriteByteManual((byte)(0x80 | highPart), false);
+            I2CWriteByteManual(lowByte, false);
 
             I2CStop();
             I2CExecute(0);
@@ -297,7 +294,7 @@ namespace LORREVEX.Forms
             }
             // Each count is 2.4414 thousandths. A raw value of 1024 gives 2.4999, and the largest
             // value, 65535, gives about 160.0.
-            return (((double)retVal) * 2.4414 / 1000.0);
+            return (retVal * 2.4414 / 1000.0);
         }
 
         private void adcConfig(int channel)
@@ -324,24 +321,24 @@ namespace LORREVEX.Forms
 
         private void I2CWriteReadByteManual(byte b)
         {
-            int differentialClockTimeNsecMS = 4;
-            int diffNanoClockTimeNsecMS = (5400 + differentialClockTimeNsecMS);
+            int clockLookahead = 4;
+            int clockPatternLength = (5400 + clockLookahead);
 
             // Each clock spans 200 samples: the first 100 have SCL low and the last 100 have SCL
             // high. Bit 1 is SDA and bit 0 is SCL. The 27 clocks fill 5400 entries, and the 4
             // extra keep the look-ahead read at i + 4 in range up to the last sample, index 5399.
-            byte[] prerequisity = new byte[diffNanoClockTimeNsecMS];
+            byte[] clockPattern = new byte[clockPatternLength];
             int bits = 3; // 8 bits ad 1 Ack
             for (int k = 0; k < (9 * bits); k++) // 8 bits and ack
             {
                 for (int i = (200 * k) + 0; i < (200 * k) + 100; i++)
                 {
-                    prerequisity[i] = 0; // scl, sda control pins bitmap
+                    clockPattern[i] = 0; // scl, sda control pins bitmap
                 }
 
                 for (int i = (200 * k) + 100; i < (200 * k) + 200; i++)
                 {
-                    prerequisity[i] = 1;
+                    clockPattern[i] = 1;
                 }
             }
 
@@ -357,8 +354,8 @@ namespace LORREVEX.Forms
                         // samples earlier. SCL then rises at sample 96 and falls at sample 196, so
                         // SDA only changes at the 200-sample boundary, when SCL has already been
                         // low for four samples.
-                        prerequisity[i] = (byte)(0x2 | prerequisity[i + (differentialClockTimeNsecMS)]);
-                        this.sendBuffer.Add(prerequisity[i]);
+                        clockPattern[i] = (byte)(0x2 | clockPattern[i + (clockLookahead)]);
+                        this.sendBuffer.Add(clockPattern[i]);
                         this.sendBuffer.Add(0x03);
                     }
                 }
@@ -367,8 +364,8 @@ namespace LORREVEX.Forms
                     for (int i = (200 * n) + 0; i < (200 * n) + 200; i++)
                     {
                         this.sendBuffer.Add(0x80);
-                        prerequisity[i] = prerequisity[i + (differentialClockTimeNsecMS)];
-                        this.sendBuffer.Add(prerequisity[i]);
+                        clockPattern[i] = clockPattern[i + (clockLookahead)];
+                        this.sendBuffer.Add(clockPattern[i]);
                         this.sendBuffer.Add(0x03);
                     }
                 }
@@ -379,8 +376,8 @@ namespace LORREVEX.Forms
             for (int i = 1600; i < 1800; i++)
             {
                 this.sendBuffer.Add(0x80);
-                prerequisity[i] = (byte)(0x2 | prerequisity[i]);
-                this.sendBuffer.Add(prerequisity[i]);
+                clockPattern[i] = (byte)(0x2 | clockPattern[i]);
+                this.sendBuffer.Add(clockPattern[i]);
                 this.sendBuffer.Add(0x03);
             }
 
@@ -397,8 +394,8 @@ namespace LORREVEX.Forms
                     for (int i = 1800 + (200 * l) + 0; i < 1800 + (200 * l) + 100; i++) // to avoid false start or false stop condition
                     {
                         this.sendBuffer.Add(0x80);
-                        prerequisity[i] = prerequisity[i + differentialClockTimeNsecMS];
-                        this.sendBuffer.Add(prerequisity[i]);
+                        clockPattern[i] = clockPattern[i + clockLookahead];
+                        this.sendBuffer.Add(clockPattern[i]);
                         this.sendBuffer.Add(0x03);
                     }
                 }
@@ -407,8 +404,8 @@ namespace LORREVEX.Forms
                     for (int i = 1800 + (200 * l) + 0; i < 1800 + (200 * l) + 100; i++) // to avoid false start or false stop condition
                     {
                         this.sendBuffer.Add(0x80);
-                        prerequisity[i] = (byte)(0x2 | prerequisity[i + differentialClockTimeNsecMS]);
-                        this.sendBuffer.Add(prerequisity[i]);
+                        clockPattern[i] = (byte)(0x2 | clockPattern[i + clockLookahead]);
+                        this.sendBuffer.Add(clockPattern[i]);
                         this.sendBuffer.Add(0x03);
                     }
                 }
@@ -431,8 +428,8 @@ namespace LORREVEX.Forms
                     for (int i = 1900 + (200 * l); i < 1800 + (200 * (l + 1)); i++) // to avoid false start or false stop condition
                     {
                         this.sendBuffer.Add(0x80);
-                        prerequisity[i] = prerequisity[i + (differentialClockTimeNsecMS)];
-                        this.sendBuffer.Add(prerequisity[i]);
+                        clockPattern[i] = clockPattern[i + (clockLookahead)];
+                        this.sendBuffer.Add(clockPattern[i]);
                         this.sendBuffer.Add(0x03);
                     }
                 }
@@ -441,8 +438,8 @@ namespace LORREVEX.Forms
                     for (int i = 1900 + (200 * l); i < 1800 + (200 * (l + 1)); i++) // to avoid false start or false stop condition
                     {
                         this.sendBuffer.Add(0x80);
-                        prerequisity[i] = (byte)(0x2 | prerequisity[i + (differentialClockTimeNsecMS)]);
-                        this.sendBuffer.Add(prerequisity[i]);
+                        clockPattern[i] = (byte)(0x2 | clockPattern[i + (clockLookahead)]);
+                        this.sendBuffer.Add(clockPattern[i]);
                         this.sendBuffer.Add(0x03);
                     }
                 }
@@ -455,24 +452,24 @@ namespace LORREVEX.Forms
         /// </summary>
         private void I2CWriteByteManual(byte b, bool readFollow)
         {
-            int differentialClockTimeNsecMS = 4;
-            int diffNanoClockTimeNsecMS = (5400 + differentialClockTimeNsecMS);
+            int clockLookahead = 4;
+            int clockPatternLength = (5400 + clockLookahead);
 
             // One byte costs 9 clocks × 200 samples × 3 command bytes = 5400 bytes, plus 3 when no
             // read follows. The four bytes of a DAC write therefore queue 21,612 bytes between
             // start and stop.
-            byte[] prerequisity = new byte[diffNanoClockTimeNsecMS];
+            byte[] clockPattern = new byte[clockPatternLength];
             int bits = readFollow ? 1 : 3; // 8 bits ad 1 Ack
             for (int k = 0; k < (9 * bits); k++) // 8 bits and ack
             {
                 for (int i = (200 * k) + 0; i < (200 * k) + 100; i++)
                 {
-                    prerequisity[i] = 0; // scl, sda control pins bitmap
+                    clockPattern[i] = 0; // scl, sda control pins bitmap
                 }
 
                 for (int i = (200 * k) + 100; i < (200 * k) + 200; i++)
                 {
-                    prerequisity[i] = 1;
+                    clockPattern[i] = 1;
                 }
             }
 
@@ -484,8 +481,8 @@ namespace LORREVEX.Forms
                     for (int i = (200 * n) + 0; i < (200 * n) + 200; i++)
                     {
                         this.sendBuffer.Add(0x80);
-                        prerequisity[i] = (byte)(0x2 | prerequisity[i + (differentialClockTimeNsecMS)]);
-                        this.sendBuffer.Add(prerequisity[i]);
+                        clockPattern[i] = (byte)(0x2 | clockPattern[i + (clockLookahead)]);
+                        this.sendBuffer.Add(clockPattern[i]);
                         this.sendBuffer.Add(0x03);
                     }
                 }
@@ -494,8 +491,8 @@ namespace LORREVEX.Forms
                     for (int i = (200 * n) + 0; i < (200 * n) + 200; i++)
                     {
                         this.sendBuffer.Add(0x80);
-                        prerequisity[i] = prerequisity[i + (differentialClockTimeNsecMS)];
-                        this.sendBuffer.Add(prerequisity[i]);
+                        clockPattern[i] = clockPattern[i + (clockLookahead)];
+                        this.sendBuffer.Add(clockPattern[i]);
                         this.sendBuffer.Add(0x03);
                     }
                 }
@@ -504,8 +501,8 @@ namespace LORREVEX.Forms
             for (int i = 200 * n; i < 200 * (n + 1); i++) // 9th clock: ack/nack
             {
                 this.sendBuffer.Add(0x80);
-                prerequisity[i] = (byte)(0x2 | prerequisity[i]);
-                this.sendBuffer.Add(prerequisity[i]);
+                clockPattern[i] = (byte)(0x2 | clockPattern[i]);
+                this.sendBuffer.Add(clockPattern[i]);
                 this.sendBuffer.Add(0x03);
             }
 
@@ -599,8 +596,7 @@ namespace LORREVEX.Forms
             port.Send(this.sendBuffer.ToArray());
             this.sendBuffer.Clear();
 
-            var readBuffer = this.port.Receive(responseLength, true);
-            return readBuffer;
+            return this.port.Receive(responseLength, true);
         }
 
         private void I2CReadByte(bool writeAck)
@@ -696,7 +692,7 @@ namespace LORREVEX.Forms
         /// Both calls send direction 0x0E. The value goes from 0x04 to 0x06, so AC1 is low for
         /// about 20 ms (half of 0x28) of each tick while AC2 stays high.
         /// </summary>
-        private void t1_Tick(object sender, EventArgs e)
+        private void watchdogTimer_Tick(object sender, EventArgs e)
         {
             this.SetAcBus(false, false, true, false);
             System.Threading.Thread.Sleep(I2CStartStopRepeat / 2);
@@ -711,163 +707,157 @@ namespace LORREVEX.Forms
             {
                 return;
             }
-            if (this.t1 != null)
+            if (this.watchdogTimer != null)
             {
-                this.t1.Stop();
+                this.watchdogTimer.Stop();
             }
-            this.t1 = new Timer();
+            this.watchdogTimer = new Timer();
             // The timer ticks every 40 ms, using the 0x28 constant as milliseconds.
-            this.t1.Interval = I2CStartStopRepeat;
-            this.t1.Tick += new EventHandler(this.t1_Tick);
-            this.t1.Start();
+            this.watchdogTimer.Interval = I2CStartStopRepeat;
+            this.watchdogTimer.Tick += new EventHandler(this.watchdogTimer_Tick);
+            this.watchdogTimer.Start();
         }
 
         /// <summary>
-        /// 0x82 sets the high byte: value first, then direction. The led1r2 flags form the value
-        /// and the led1r1 flags form the direction. By default AC1–AC3 are outputs driven low.
+        /// 0x82 sets the high byte: value first, then direction. The High flags form the value and
+        /// the Output flags form the direction. By default AC1–AC3 are outputs driven low.
         /// </summary>
         private void SetAcBus(bool ac0On, bool ac1On, bool ac2On, bool ac3On)
         {
-            List<byte> sendBuffer = new List<byte>();
-
-            bool led1r1_0 = false;
-            bool led1r1_1 = true;
-            bool led1r1_2 = true;
-            bool led1r1_3 = true;
-            bool led1r2_0 = false;
-            bool led1r2_1 = false;
-            bool led1r2_2 = false;
-            bool led1r2_3 = false;
+            bool ac0Output = false;
+            bool ac1Output = true;
+            bool ac2Output = true;
+            bool ac3Output = true;
+            bool ac0High = false;
+            bool ac1High = false;
+            bool ac2High = false;
+            bool ac3High = false;
 
             if(ac0On)
             {
-                led1r1_0 = false;
-                led1r2_0 = true;
+                ac0Output = false;
+                ac0High = true;
             }
 
             if (ac1On)
             {
-                led1r1_1 = true;
-                led1r2_1 = true;
+                ac1Output = true;
+                ac1High = true;
             }
 
             if (ac2On)
             {
-                led1r1_2 = true;
-                led1r2_2 = true;
+                ac2Output = true;
+                ac2High = true;
             }
 
             if (ac3On)
             {
-                led1r1_3 = true;
-                led1r2_3 = true;
+                ac3Output = true;
+                ac3High = true;
             }
 
 
-            byte data = 0;
-            byte data1 = 0;
+            byte direction = 0;
+            byte value = 0;
 
-            if (led1r1_0)
+            if (ac0Output)
             {
-                data |= 1;
+                direction |= 1;
             }
             
-            if (led1r1_1)
+            if (ac1Output)
             {
-                data |= 2;
+                direction |= 2;
             }
             
-            if (led1r1_2)
+            if (ac2Output)
             {
-                data |= 4;
+                direction |= 4;
             }
             
-            if (led1r1_3)
+            if (ac3Output)
             {
-                data |= 8;
+                direction |= 8;
             }
 
-            if (led1r2_0)
+            if (ac0High)
             {
-                data1 |= 1;
+                value |= 1;
             }
             
-            if (led1r2_1)
+            if (ac1High)
             {
-                data1 |= 2;
+                value |= 2;
             }
             
-            if (led1r2_2)
+            if (ac2High)
             {
-                data1 |= 4;
+                value |= 4;
             }
             
-            if (led1r2_3)
+            if (ac3High)
             {
-                data1 |= 8;
+                value |= 8;
             }
             
-            sendBuffer.AddRange(new byte[] { 0x82, data1, data });
-            port.Send(sendBuffer.ToArray());
+            port.Send(new byte[] { 0x82, value, direction });
         }
 
         private void lorrevexButton1_Click(object sender, EventArgs e)
         {
-            List<byte> sendBuffer = new List<byte>();
+            bool ac0Output = false;
+            bool ac1Output = true;
+            bool ac2Output = true;
+            bool ac3Output = false;
+            bool ac0High = false;
+            bool ac1High = true;
+            bool ac2High = true;
+            bool ac3High = false;
+            byte direction = 0;
+            byte value = 0;
 
-            bool led1r1_0 = false;
-            bool led1r1_1 = true;
-            bool led1r1_2 = true;
-            bool led1r1_3 = false;
-            bool led1r2_0 = false;
-            bool led1r2_1 = true;
-            bool led1r2_2 = true;
-            bool led1r2_3 = false;
-            byte data = 0;
-            byte data1 = 0;
-
-            if (led1r1_0)
+            if (ac0Output)
             {
-                data |= 1;
+                direction |= 1;
             }
             
-            if (led1r1_1)
+            if (ac1Output)
             {
-                data |= 2;
+                direction |= 2;
             }
             
-            if (led1r1_2)
+            if (ac2Output)
             {
-                data |= 4;
+                direction |= 4;
             }
             
-            if (led1r1_3)
+            if (ac3Output)
             {
-                data |= 8;
+                direction |= 8;
             }
 
-            if (led1r2_0)
+            if (ac0High)
             {
-                data1 |= 1;
+                value |= 1;
             }
             
-            if (led1r2_1)
+            if (ac1High)
             {
-                data1 |= 2;
+                value |= 2;
             }
             
-            if (led1r2_2)
+            if (ac2High)
             {
-                data1 |= 4;
+                value |= 4;
             }
             
-            if (led1r2_3)
+            if (ac3High)
             {
-                data1 |= 8;
+                value |= 8;
             }
             
-            sendBuffer.AddRange(new byte[] { 0x82, data1, data });
-            port.Send(sendBuffer.ToArray());
+            port.Send(new byte[] { 0x82, value, direction });
         }
 
         protected override void Dispose(bool disposing)

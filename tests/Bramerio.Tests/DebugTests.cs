@@ -49,13 +49,13 @@ namespace Bramerio.Tests
             {
                 Debug debug = program.Card<Debug>();
                 TestProgram.Click(debug, "startWatchdogButton");
-                Assert.Null(TestProgram.Field<Timer>(debug, "t1"));
+                Assert.Null(TestProgram.Field<Timer>(debug, "watchdogTimer"));
                 TestProgram.Click(debug, "connectButton");
                 Test(debug, "ten", "2");
                 Assert.Contains("FormatException", program.Log);
 
                 TestProgram.Click(debug, "startWatchdogButton");
-                Timer watchdog = TestProgram.Field<Timer>(debug, "t1");
+                Timer watchdog = TestProgram.Field<Timer>(debug, "watchdogTimer");
                 Assert.True(watchdog.Enabled);
                 TestProgram.Click(debug, "disconnectButton");
                 Assert.False(watchdog.Enabled);
