@@ -756,15 +756,14 @@ namespace LORREVEX.Forms
     /// </summary>
     public void WriteEeprom(double value, byte eepromWordAddress)
     {
-      byte[] valuePtr = BitConverter.GetBytes(value);
-      int len = valuePtr.Length;
+      byte[] valueBytes = BitConverter.GetBytes(value);
       if (!EepromCheckWriteEnd(0xa0))
         throw new Exception("EEPROM write timeout 1");
       I2CStart();
       I2CWriteByteManual(0xa0, false);
       I2CWriteByteManual(eepromWordAddress, false);
-      for (int i = 0; i < len; i++)
-        I2CWriteByteManual(valuePtr[i], false);
+      for (int i = 0; i < valueBytes.Length; i++)
+        I2CWriteByteManual(valueBytes[i], false);
       I2CStop();
       I2CExecute(0);
     }
